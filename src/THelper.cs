@@ -1077,6 +1077,7 @@ public class THelper
 	//init Interstitial Ad
 	public static void Init_Admob_InterstitialAd()
 	{
+		Init_GoogleMobileAd();
 	}
 	private static void OnInterstisialsLoaded()
 	{
@@ -1097,6 +1098,19 @@ public class THelper
 	//Show Interstitial Ad
 	public static void Show_Admob_InterstitialAd(bool _immediately,Action _callBack = null)
 	{		
+		// Without a loaded ad, with ads removed, or before the delay has passed since the last one
+		// (unless _immediately), no ad shows and the caller goes on at once.
+		if(Remove_AD_Flag || !IsInterstisialsAd_Flag || (!_immediately && Time.time-ShowBanner_Time<ShowBanner_Delay_Time)){
+			if(_callBack!=null){
+				_callBack();
+			}
+			return;
+		}
+		ShowBanner_Time = Time.time;
+		// Set before showing: OnInterstitialClosed runs it.
+		FShow_Admob_InterstitialAd_callBack = _callBack;
+		GoogleMobileAd.ShowInterstitialAd();
+		GoogleMobileAd.LoadInterstitialAd();
 	}
 	public static void Refresh_AdMob_Banner(float _t=60)
 	{

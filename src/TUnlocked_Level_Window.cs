@@ -99,7 +99,7 @@ public class TUnlocked_Level_Window : MonoBehaviour {
     FOK_callback = _ok_callback;
 
     Message_Text.text = TText_Datas.Instance.Get_Menu_Text(39);
-    OK_Button_Text.text = TText_Datas.Instance.Get_Menu_Text(38);
+    OK_Button_Text.text = TText_Datas.Instance.Get_Menu_Text(5);
     gameObject.SetActive(true);
   }
 
