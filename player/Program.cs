@@ -63,7 +63,7 @@ public static class Player
 		switch (_words[0]) {
 		case "click":
 			int _n = _words.Length > 2 ? int.Parse(_words[2]) : 1;
-			Button _button = Object.FindObjectsOfType(typeof(Button)).Cast<Button>().Where(_b => _b.name == _words[1]).Skip(_n - 1).FirstOrDefault();
+			Button _button = UnityEngine.Object.FindObjectsOfType(typeof(Button)).Cast<Button>().Where(_b => _b.name == _words[1]).Skip(_n - 1).FirstOrDefault();
 			if (_button == null) Console.WriteLine("no active button " + _words[1]);
 			else if (!_button.interactable) Console.WriteLine(_words[1] + " is locked");
 			else _button.onClick.Invoke();

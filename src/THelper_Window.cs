@@ -30,7 +30,7 @@ public class THelper_Window : MonoBehaviour
 			if (FInstance == null)
 			{
 				GameObject canvas_gameobject = THelper.Get_GameObject("Canvas");
-				FInstance = THelper.GetChild_Component<THelper_Window>(canvas_gameobject, "THelper_Window", false);
+				FInstance = THelper.GetChild_Component<THelper_Window>(canvas_gameobject, "Helper_Window", false);
 			}
 			return FInstance;
 		}

@@ -135,7 +135,7 @@ namespace EnhancedUI.EnhancedScroller
 					_cell.dataIndex = i;
 					_cell.cellIndex = i;
 				}
-				_cell.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, -(FTops[i] - FScroll_Position));
+				_cell.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, FScroll_Position - FTops[i]);
 				_cell.transform.SetAsLastSibling();
 				FShown.Add(_cell);
 			}

@@ -10,7 +10,6 @@ using UnityEngine.UI;
 public static class LeanTween
 {
 	private static List<LTDescr> FTweens = new List<LTDescr>();
-	private static float FLast_Time;
 
 	/// <summary>
 	/// Fades every graphic of the object and of its children to the alpha _to.
@@ -19,7 +18,7 @@ public static class LeanTween
 	{
 		Graphic[] _graphics = null;
 		float[] _from = null;
-		return Add(new LTDescr(_time, () => {
+		return Add(new LTDescr(_target, _time, () => {
 			_graphics = _target.gameObject.GetComponentsInChildren<Graphic>();
 			_from = new float[_graphics.Length];
 			for (int i = 0; i < _graphics.Length; i++) _from[i] = _graphics[i].color.a;
@@ -35,16 +34,14 @@ public static class LeanTween
 	public static LTDescr scale(RectTransform _target, Vector3 _to, float _time)
 	{
 		Vector3 _from = Vector3.zero;
-		return Add(new LTDescr(_time, () => _from = _target.localScale,
+		return Add(new LTDescr(_target, _time, () => _from = _target.localScale,
 			_t => _target.localScale = _from + (_to - _from) * _t));
 	}
 
 	private static LTDescr Add(LTDescr _tween)
 	{
-		// Host.Reset empties the frame hooks and turns the time back: tweens of the old scene are dropped then.
-		if (Time.time < FLast_Time) FTweens.Clear();
-		FLast_Time = Time.time;
 		FTweens.Add(_tween);
+		// Host.Reset empties the frame hooks: the stepper hooks itself again, once.
 		Host.On_Frame -= Step;
 		Host.On_Frame += Step;
 		return _tween;
@@ -52,7 +49,6 @@ public static class LeanTween
 
 	private static void Step()
 	{
-		FLast_Time = Time.time;
 		// A completion may start new tweens: they take their first step in the next frame.
 		foreach (LTDescr _tween in FTweens.ToArray()) {
 			if (_tween.Step(Time.deltaTime)) FTweens.Remove(_tween);
@@ -63,6 +59,7 @@ public static class LeanTween
 
 public class LTDescr
 {
+	private RectTransform FTarget;
 	private float FTime;
 	private float FElapsed;
 	private bool FStarted;
@@ -71,8 +68,9 @@ public class LTDescr
 	private Action<float> FApply;
 	private Action FOn_Complete;
 
-	public LTDescr(float _time, Action _begin, Action<float> _apply)
+	public LTDescr(RectTransform _target, float _time, Action _begin, Action<float> _apply)
 	{
+		FTarget = _target;
 		FTime = _time;
 		FBegin = _begin;
 		FApply = _apply;
@@ -91,10 +89,12 @@ public class LTDescr
 	}
 
 	/// <summary>
-	/// Advances the tween by _delta seconds; true once it has ended.
+	/// Advances the tween by _delta seconds; true once it has ended. A tween of a destroyed object
+	/// (e.g. by Host.Reset) ends at once, without its completion.
 	/// </summary>
 	public bool Step(float _delta)
 	{
+		if (FTarget == null) return true;
 		if (!FStarted) {
 			FStarted = true;
 			FBegin();
