@@ -835,7 +835,7 @@ public class THelper
 	public static float ClampAngle(float angle)
 	{
 		if(angle<0){
-			return angle + (360*(int)(angle/360+1));
+			return angle + (360*(int)(-angle/360+1));
 		}
 		if(angle>360){
 			// Full turns are removed, for example 725 gives 5. Exactly 360 is returned unchanged.

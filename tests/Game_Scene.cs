@@ -41,16 +41,19 @@ public sealed class Game_Scene : IDisposable
 		return _scene;
 	}
 
-	// Each test starts as a new run of the game: the scripts' and plugins' statics as they load.
+	// Each test starts as a new run of the game: the scripts' and plugins' statics as they first were.
+	private static Dictionary<FieldInfo, object> FFirst_Statics;
 	private static void Fresh_Statics()
 	{
-		foreach (Type _type in new[] { typeof(THelper), typeof(LeanTween) }.SelectMany(_t => _t.Assembly.GetTypes())) {
-			if (_type.ContainsGenericParameters) continue;
-			foreach (FieldInfo _f in _type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-				if (!_f.IsLiteral && !_f.IsInitOnly) _f.SetValue(null, _f.FieldType.IsValueType ? Activator.CreateInstance(_f.FieldType) : null);
+		if (FFirst_Statics == null) {
+			FFirst_Statics = new Dictionary<FieldInfo, object>();
+			foreach (Type _type in new[] { typeof(THelper), typeof(LeanTween) }.SelectMany(_t => _t.Assembly.GetTypes()).Where(_t => !_t.ContainsGenericParameters)) {
+				foreach (FieldInfo _f in _type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					if (!_f.IsLiteral && !_f.IsInitOnly) FFirst_Statics[_f] = _f.GetValue(null);
+				}
 			}
-			if (_type.TypeInitializer != null) _type.TypeInitializer.Invoke(null, null);
 		}
+		foreach (KeyValuePair<FieldInfo, object> _pair in FFirst_Statics) _pair.Key.SetValue(null, _pair.Value);
 	}
 
 	public static bool Shown(string _name) { return GameObject.Find(_name) != null; }
