@@ -160,7 +160,7 @@ public class Result_Tests
 	{
 		using (var _scene = Playing()) {
 			var _o = GameObject.Find(_child + "_Plane");
-			_plane.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).Single(_m => _m.GetCustomAttribute<ContextMenu>() != null).Invoke(_o.GetComponent(_plane), null);
+			_plane.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic).Single(_m => _m.GetCustomAttribute<ContextMenu>() != null).Invoke(_o.GetComponentsInChildren<MonoBehaviour>().First(_plane.IsInstanceOfType), null);
 			Vector2 At(int i) => THelper.GetChild_Component<RectTransform>(_o, _child + " (" + i + ")").anchoredPosition;
 			Assert.Equal(new[] { new Vector2(-352, 352), new Vector2(352, 352), new Vector2(352, -352) }, new[] { 0, 11, 143 }.Select(At));
 			Assert.Equal(144, Enumerable.Range(0, 144).Select(At).Distinct().Count());

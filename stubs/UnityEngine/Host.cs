@@ -104,7 +104,6 @@ namespace UnityEngine
 			FCoroutines.Add(_co);
 			Step(_co);
 		}
-		internal static void Stop_Coroutines(MonoBehaviour _owner) { FCoroutines.RemoveAll(_co => _co.FOwner == (object)_owner); }
 		// Runs the routine to its next yield; a yielded routine runs nested, as Unity's do.
 		private static void Step(Coroutine _co)
 		{

@@ -57,7 +57,6 @@ namespace UnityEngine
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 		public static Color Lerp(Color _a, Color _b, float _t)
 		{
 			_t = Mathf.Clamp01(_t);
@@ -100,7 +99,6 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
 		public static float Min(float _a, float _b) { return Math.Min(_a, _b); }
 		public static int Min(int _a, int _b) { return Math.Min(_a, _b); }
 		public static float Min(params float[] _values) { float _m = _values[0]; foreach (float _v in _values) _m = Math.Min(_m, _v); return _m; }
@@ -113,10 +111,6 @@ namespace UnityEngine
 		public static int RoundToInt(float _v) { return (int)Math.Round(_v, MidpointRounding.ToEven); }
 		public static float Lerp(float _a, float _b, float _t) { return _a + (_b - _a) * Clamp01(_t); }
 		public static float Atan2(float _y, float _x) { return (float)Math.Atan2(_y, _x); }
-		public static float Sin(float _f) { return (float)Math.Sin(_f); }
-		public static float Pow(float _f, float _p) { return (float)Math.Pow(_f, _p); }
-		public static float Sqrt(float _f) { return (float)Math.Sqrt(_f); }
-		public static float Abs(float _f) { return Math.Abs(_f); }
 	}
 
 	public static class Random
@@ -124,6 +118,5 @@ namespace UnityEngine
 		private static System.Random FRandom = new System.Random();
 		// The int overload excludes the maximum, as Unity's does.
 		public static int Range(int _min, int _max) { return _max <= _min ? _min : FRandom.Next(_min, _max); }
-		public static float Range(float _min, float _max) { return _min + (float)FRandom.NextDouble() * (_max - _min); }
 	}
 }

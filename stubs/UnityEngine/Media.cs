@@ -79,7 +79,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>file:// reads the file at once; http:// sends a GET, or a POST with the form, without blocking the frames.</summary>
-	public class WWW : IDisposable
+	public class WWW
 	{
 		private static HttpClient FClient = new HttpClient();
 		private Task FTask;
@@ -113,8 +113,7 @@ namespace UnityEngine
 		public string url { get; private set; }
 		public bool isDone { get { return FTask == null || FTask.IsCompleted; } }
 		public string error { get { return isDone ? FError : null; } }
-		public byte[] bytes { get { return isDone ? FBytes : null; } }
-		public string text { get { return bytes == null ? string.Empty : System.Text.Encoding.UTF8.GetString(FBytes); } }
+		public string text { get { return !isDone || FBytes == null ? string.Empty : System.Text.Encoding.UTF8.GetString(FBytes); } }
 		public Texture2D texture
 		{
 			get
@@ -123,7 +122,6 @@ namespace UnityEngine
 				return new Texture2D(_image.Width, _image.Height) { name = Path.GetFileName(url) };
 			}
 		}
-		public void Dispose() { }
 	}
 }
 

@@ -52,7 +52,6 @@ namespace UnityEngine
 			else if (_o is Component) ((Component)_o).gameObject.Remove_Component((Component)_o);
 			else _o.FDestroyed = true;
 		}
-		public static void Destroy(Object _o) { DestroyImmediate(_o); }
 	}
 
 	public class GameObject : Object
@@ -115,7 +114,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return FComponents.OfType<T>().FirstOrDefault(); }
-		public Component GetComponent(Type _type) { return FComponents.FirstOrDefault(_c => _type.IsInstanceOfType(_c)); }
 		public T[] GetComponentsInChildren<T>(bool _include_inactive = false)
 		{
 			List<T> _list = new List<T>();
@@ -146,7 +144,6 @@ namespace UnityEngine
 		public Transform transform { get { return FGameObject.transform; } }
 		public override string name { get { return FGameObject.name; } set { FGameObject.name = value; } }
 		public T GetComponent<T>() { return FGameObject.GetComponent<T>(); }
-		public Component GetComponent(Type _type) { return FGameObject.GetComponent(_type); }
 		public T[] GetComponentsInChildren<T>(bool _include_inactive = false) { return FGameObject.GetComponentsInChildren<T>(_include_inactive); }
 	}
 
@@ -173,7 +170,6 @@ namespace UnityEngine
 			Host.Start_Coroutine(_co);
 			return _co;
 		}
-		public void StopAllCoroutines() { Host.Stop_Coroutines(this); }
 	}
 
 	public class Transform : Component

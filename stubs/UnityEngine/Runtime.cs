@@ -14,7 +14,7 @@ namespace UnityEngine
 		public static int frameCount { get; internal set; }
 	}
 
-	public enum KeyCode { None, Escape, Return, Space }
+	public enum KeyCode { None, Escape }
 
 	public static class Input
 	{
@@ -58,8 +58,6 @@ namespace UnityEngine
 		public static void SetInt(string _key, int _value) { FValues[_key] = _value; }
 		public static float GetFloat(string _key, float _default = 0) { object _v; return FValues.TryGetValue(_key, out _v) && _v is float ? (float)_v : _default; }
 		public static void SetFloat(string _key, float _value) { FValues[_key] = _value; }
-		public static string GetString(string _key, string _default = "") { object _v; return FValues.TryGetValue(_key, out _v) && _v is string ? (string)_v : _default; }
-		public static void SetString(string _key, string _value) { FValues[_key] = _value; }
 	}
 
 	public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
