@@ -5,7 +5,6 @@ using System.Collections.Generic;
 /// </summary>
 public class TLevel_Page_Data
 {
-	public int Page;
 	public int Level_Pass_CC;
 	public string Stars = null;
 
@@ -45,7 +44,7 @@ public class TLevel_Page_Datas
 		}
 		TLevel_Page_Data _data;
 		if (!FPages.TryGetValue(_page, out _data)) {
-			_data = new TLevel_Page_Data() { Page = _page };
+			_data = new TLevel_Page_Data();
 			FPages[_page] = _data;
 		}
 		return _data;

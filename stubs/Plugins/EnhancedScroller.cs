@@ -18,7 +18,6 @@ namespace EnhancedUI.EnhancedScroller
 	public class EnhancedScrollerCellView : MonoBehaviour
 	{
 		public string cellIdentifier;
-		public int cellIndex;
 		public int dataIndex;
 
 		/// <summary>
@@ -133,7 +132,6 @@ namespace EnhancedUI.EnhancedScroller
 				if (_cell == null) {
 					_cell = FDelegate.GetCellView(this, i, i);
 					_cell.dataIndex = i;
-					_cell.cellIndex = i;
 				}
 				_cell.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, FScroll_Position - FTops[i]);
 				_cell.transform.SetAsLastSibling();

@@ -18,7 +18,6 @@ namespace EnhancedUI
 		public T this[int _index]
 		{
 			get { return FItems[_index]; }
-			set { FItems[_index] = value; }
 		}
 
 		public void Add(T _item)
