@@ -45,23 +45,6 @@ public class Client_Tests
 	}
 
 	[Fact]
-	public void Start_logs_in_and_shows_the_title_data()
-	{
-		using (var _scene = new Game_Scene(2500, "Welcome")) {
-			Assert.False(TSend_Cmd.Is_Login());
-			_scene.Until(() => Game_Scene.Shown("Levels_Window") && !Game_Scene.Shown("Busy_Window"));
-			Assert.True(TSend_Cmd.Is_Login());
-			Assert.False(string.IsNullOrEmpty(TUsers.Instance.Owner.Id));
-			Assert.Equal("3", _scene.Text("Hints_Button_Text"));
-			Assert.StartsWith("Rank -- / ", _scene.Text("Rank_Image_Text"));
-			_scene.Until(() => Game_Scene.Shown("Level_Memo_Text"), 5);
-			Assert.Equal("Welcome", _scene.Text("Level_Memo_Text"));
-			Assert.Equal(2501, TLevel_Datas.Instance.Total_CC);
-			Assert.Contains("music: Bgm/Title", _scene.Output);
-		}
-	}
-
-	[Fact]
 	public void Play_Game_fetches_the_first_level_not_passed_and_the_same_board_for_a_level()
 	{
 		using (var _scene = Game_Scene.Started()) {

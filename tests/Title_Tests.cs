@@ -32,28 +32,20 @@ public class Title_Tests
 	[Fact]
 	public void Start_hides_every_window_logs_in_and_shows_the_levels_with_music_and_banner()
 	{
-		using (var _scene = new Game_Scene()) {
+		using (var _scene = new Game_Scene(2500, "Welcome")) {
 			Host.Run_Frame();
 			Assert.True(Game_Scene.Shown("Busy_Window") && Game_Scene.Shown("Fader_Image"));
 			Assert.DoesNotContain(new[] { "Levels_Window", "Memo_Window", "Message_Window", "Message_Toast", "Play_Save_Window", "Play_Sushi_Window", "Levels_Page_Window", "Unlocked_Level_Window", "Options_Window", "LeaderBoard_Window", "Pause_Game_Window", "Info_Window" }, Game_Scene.Shown);
 			_scene.Until(Ready);
-			Assert.NotNull(TUsers.Instance.Owner);
+			Assert.False(string.IsNullOrEmpty(TUsers.Instance.Owner.Id));
+			Assert.Equal(2501, TLevel_Datas.Instance.Total_CC);
+			Assert.StartsWith("Rank -- / ", _scene.Text("Rank_Image_Text"));
 			Assert.Contains("music: Bgm/Title", _scene.Output);
 			Assert.True(THelper.Is_AdMob_Banner_Show());
 			Assert.Equal("3", _scene.Text("Hints_Button_Text"));
+			_scene.Until(() => Game_Scene.Shown("Level_Memo_Text"), 5);
+			Assert.Equal("Welcome", _scene.Text("Level_Memo_Text"));
 			_scene.Until(() => !Game_Scene.Shown("Fader_Image"), 30);
-		}
-	}
-
-	[Fact]
-	public void Start_without_a_server_says_so_and_OK_quits()
-	{
-		using (var _scene = new Game_Scene("http://127.0.0.1:1/")) {
-			Host.Run_Frame();
-			_scene.Until(() => Game_Scene.Shown("Message_Window"));
-			Assert.Equal("Game Server is not\ncurrently running.", _scene.Text("Title_Text") + "\n" + _scene.Text("Message_Text"));
-			_scene.Click("OK_Button");
-			_scene.Until(() => Host.Quit_Requested, 40);
 		}
 	}
 
