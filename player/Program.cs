@@ -63,7 +63,7 @@ public static class Player
 		switch (_words[0]) {
 		case "click":
 			int _n = _words.Length > 2 ? int.Parse(_words[2]) : 1;
-			Button _button = UnityEngine.Object.FindObjectsOfType(typeof(Button)).Cast<Button>().Where(_b => _b.name == _words[1]).Skip(_n - 1).FirstOrDefault();
+			Button _button = Find_Button(_words[1], _n);
 			if (_button == null) Console.WriteLine("no active button " + _words[1]);
 			else if (!_button.interactable) Console.WriteLine(_words[1] + " is locked");
 			else _button.onClick.Invoke();
@@ -82,6 +82,12 @@ public static class Player
 		}
 		Console.WriteLine("unknown command: " + _command);
 		return 0;
+	}
+
+	/// <summary>The _n-th active button named _name, or null.</summary>
+	public static Button Find_Button(string _name, int _n)
+	{
+		return UnityEngine.Object.FindObjectsOfType(typeof(Button)).Cast<Button>().Where(_b => _b.name == _name).Skip(_n - 1).FirstOrDefault();
 	}
 
 	/// <summary>Each active child of the Canvas, topmost first, with its active texts and buttons.</summary>

@@ -37,9 +37,11 @@ public sealed class Game_Scene : IDisposable
 	public static Game_Scene Started(int _levels = 2500, params string[] _notices)
 	{
 		Game_Scene _scene = new Game_Scene(_levels, _notices);
-		_scene.Until(() => Shown("Levels_Window") && !Shown("Busy_Window"));
+		_scene.Until(Ready);
 		return _scene;
 	}
+	/// <summary>The levels window is shown and nothing is awaited.</summary>
+	public static bool Ready() { return Shown("Levels_Window") && !Shown("Busy_Window"); }
 
 	// Each test starts as a new run of the game: the scripts' and plugins' statics as they first were.
 	private static Dictionary<FieldInfo, object> FFirst_Statics;
@@ -70,7 +72,7 @@ public sealed class Game_Scene : IDisposable
 
 	public void Click(string _name, int _n = 1)
 	{
-		Button _button = UnityEngine.Object.FindObjectsOfType(typeof(Button)).Cast<Button>().Where(_b => _b.name == _name).Skip(_n - 1).FirstOrDefault();
+		Button _button = Player.Find_Button(_name, _n);
 		Assert.True(_button != null, "no active button " + _name + "; screen:\n" + Player.Screen_Text());
 		Assert.True(_button.interactable, _name + " is locked");
 		_button.onClick.Invoke();

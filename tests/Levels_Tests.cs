@@ -59,7 +59,7 @@ public class Levels_Tests
 			Player.Run("scroll Scroller 29760");
 			Assert.Equal(new[] { "2497", "2498", "2499", "2500" }, Slots().Select(_s => _s.Split(' ')[0]));
 			_scene.Click("Close_Button");
-			Assert.True(Title_Tests.Ready() && !Game_Scene.Shown("Levels_Page_Window"));
+			Assert.True(Game_Scene.Ready() && !Game_Scene.Shown("Levels_Page_Window"));
 			Player.Run("click Page_Data_Group0 2");
 			Assert.False(Game_Scene.Shown("Busy_Image"));	// held already
 			Assert.Equal("2001 ☆☆☆", Slots()[0]);

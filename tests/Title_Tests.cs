@@ -6,7 +6,6 @@ using Xunit;
 // The title scene's jobs (issue 4), through the scene that the player builds.
 public class Title_Tests
 {
-	internal static bool Ready() { return Game_Scene.Shown("Levels_Window") && !Game_Scene.Shown("Busy_Window"); }
 	// A save file of the logged-in user; the title data reads it.
 	internal static string Write_Save(string _text)
 	{
@@ -19,7 +18,7 @@ public class Title_Tests
 	internal static Game_Scene Again(Game_Scene _scene)
 	{
 		Game_Scene _again = new Game_Scene(_scene.Server.Url);
-		_again.Until(Ready);
+		_again.Until(Game_Scene.Ready);
 		return _again;
 	}
 	internal static void Pass(Game_Scene _scene, int _level, int _star)
@@ -36,7 +35,7 @@ public class Title_Tests
 			Host.Run_Frame();
 			Assert.True(Game_Scene.Shown("Busy_Window") && Game_Scene.Shown("Fader_Image"));
 			Assert.DoesNotContain(new[] { "Levels_Window", "Memo_Window", "Message_Window", "Message_Toast", "Play_Save_Window", "Play_Sushi_Window", "Levels_Page_Window", "Unlocked_Level_Window", "Options_Window", "LeaderBoard_Window", "Pause_Game_Window", "Info_Window" }, Game_Scene.Shown);
-			_scene.Until(Ready);
+			_scene.Until(Game_Scene.Ready);
 			Assert.False(string.IsNullOrEmpty(TUsers.Instance.Owner.Id));
 			Assert.Equal(2501, TLevel_Datas.Instance.Total_CC);
 			Assert.StartsWith("Rank -- / ", _scene.Text("Rank_Image_Text"));
@@ -75,7 +74,7 @@ public class Title_Tests
 			Assert.False(Game_Scene.Shown("Cancel_Button") || Game_Scene.Shown("Play_Sushi_Window"));
 			_scene.Click("OK_Button");
 			Assert.False(Game_Scene.Shown("Message_Window") || Game_Scene.Shown("Levels_Window"));
-			_scene.Until(Ready);
+			_scene.Until(Game_Scene.Ready);
 			Assert.Equal("0.1%", _scene.Text("Level_Bar_Text"));
 		}
 	}
@@ -95,7 +94,7 @@ public class Title_Tests
 				_scene.Until(() => Game_Scene.Shown("Play_Sushi_Window"));
 				Assert.Equal("1", _scene.Text("Level_Text"));
 				TTitle_Manger.Instance.OnNext_Req_Title_Data();	// back, as the result window does
-				_scene.Until(Ready);
+				_scene.Until(Game_Scene.Ready);
 				_scene.Click("Play_Game_Button");
 				_scene.Click("Continue_Button");
 				Assert.False(Game_Scene.Shown("Play_Save_Window") || Game_Scene.Shown("Levels_Window"));

@@ -5,15 +5,13 @@ namespace Miscellaneous
 {
 	/// <summary>
 	/// One music track. Nothing is heard here: what plays is printed through Host.Output, and the
-	/// fades are instantaneous.
+	/// fades, volume and looping do nothing.
 	/// </summary>
 	public static class MusicManager
 	{
+		// Null when no track plays, or when the track's clip was not found.
 		private static AudioClip FClip;
-		private static bool FPlaying;
 		private static bool FPaused;
-		private static float FVolume = 1;
-		private static bool FLoop;
 
 		public static void play(AudioClip _clip, float _fadeOut, float _fadeIn)
 		{
@@ -31,44 +29,40 @@ namespace Miscellaneous
 		private static void Start_Track(AudioClip _clip, string _name)
 		{
 			FClip = _clip;
-			FPlaying = true;
 			FPaused = false;
 			Host.Output("music: " + _name);
 		}
 
 		public static void stop(float _fadeOut)
 		{
-			if (FPlaying) Host.Output("music stopped");
+			if (FClip != null) Host.Output("music stopped");
 			FClip = null;
-			FPlaying = false;
 			FPaused = false;
 		}
 
 		public static void pause()
 		{
-			if (FPlaying && !FPaused) Host.Output("music paused");
+			if (FClip != null && !FPaused) Host.Output("music paused");
 			FPaused = true;
 		}
 
 		public static void unpause()
 		{
-			if (FPlaying && FPaused) Host.Output("music resumed");
+			if (FClip != null && FPaused) Host.Output("music resumed");
 			FPaused = false;
 		}
 
 		public static bool isPlaying()
 		{
-			return FPlaying && !FPaused;
+			return FClip != null && !FPaused;
 		}
 
 		public static void setVolume(float _volume, float _fade)
 		{
-			FVolume = _volume;
 		}
 
 		public static void setLoop(bool _loop)
 		{
-			FLoop = _loop;
 		}
 	}
 }
