@@ -24,12 +24,13 @@ public class TChef_Hints_Image : MonoBehaviour {
 		}
 	}
 	public void Show() {
+		// Active first: an animation on a hidden object does not play.
+		gameObject.SetActive( true );
 		FSelf_Animation.enabled = false;
 		FSelf_Animation.enabled = true;
 		FSelf_Animation.Play();
 		// Each Show restarts the full three seconds.
 		FAction_Time1 = FAction_Time0;
-		gameObject.SetActive( true );
 	}
 	public void Hide() {
 		gameObject.SetActive( false );

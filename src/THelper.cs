@@ -300,7 +300,7 @@ public class THelper
 	public static string MD5Hash(string text)
 	{
 		//直接Encoding編碼，不需要建立新byte陣列
-		var bytes = System.Text.Encoding.ASCII.GetBytes(text);
+		var bytes = System.Text.Encoding.UTF8.GetBytes(text);
 		//把string轉byte陣列
 		return MD5Hash(bytes);
 	}
@@ -434,7 +434,7 @@ public class THelper
 	/// </summary>
 	/// <returns>The sound.</returns>
 	/// <param name="clip">Clip.</param>
-	public static AudioSource PlaySound(UnityEngine.AudioClip clip) { return PlaySound(clip, Sound_Volume); }
+	public static AudioSource PlaySound(UnityEngine.AudioClip clip) { return PlaySound(clip, 1f); }
 	/// <summary>
 	/// Sound_Volume is 0 when sound is switched off, so this path stays silent regardless of the
 	/// volume argument.

@@ -17,6 +17,7 @@ public class TLevel_Page_Group : MonoBehaviour
     private Image    Empty_Image0;
     private Image    Empty_Image1;
     public Sprite    Empty_Sprite;
+    private SpriteState FSprite_State;
 
 
     private int FPage;
@@ -31,6 +32,7 @@ public class TLevel_Page_Group : MonoBehaviour
         Empty_Image1        = THelper.GetChild_Component<Image>(gameObject,"Empty_Image1");
 
         FSelf_Button = GetComponent<Button>();
+        FSprite_State = FSelf_Button.spriteState;
         FSelf_Button.onClick.AddListener(() => { 
             THelper.PlaySound(Click_AudioClip);
             // FPage is read at click time so the button follows the page most recently set.
@@ -77,6 +79,8 @@ public class TLevel_Page_Group : MonoBehaviour
         Level_Bar_Text.gameObject.SetActive(true);
         Empty_Image0.gameObject.SetActive(false);
         Empty_Image1.gameObject.SetActive(false);
+        // A recycled group that showed an empty page gets its own button sprites back.
+        FSelf_Button.spriteState = FSprite_State;
 
         // Completion as a fraction of a full page of 1000 levels, e.g. 250 passed gives 0.25 and
         // "25%".

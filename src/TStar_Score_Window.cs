@@ -298,6 +298,8 @@ public class TStar_Score_Window : MonoBehaviour {
         Retry_Button.interactable = false;
         Next_Button.interactable = false;
 
+        // Cleared, then the waiting text, which stays until the server replies.
+        Rank_Image_Text.text = string.Empty;
         Rank_Image_Text.text = TText_Datas.Instance.Get_Menu_Text(36);
         if (TLeaderBoard_Datas.Instance.Owner_LeaderBoard_User_Data != null)
         {
@@ -315,9 +317,6 @@ public class TStar_Score_Window : MonoBehaviour {
 
         Play_Time_Text.text = TPlay_Sushi_Window.Instance.Print_Timer(_play_time, 40, false);       //40sec
         Old_Stars_Text.text = FOld_Stars.ToString();
-        // This overwrites the waiting text set above, so the rank area is blank until the server
-        // replies.
-        Rank_Image_Text.text = string.Empty;
         for ( int i = 0; i < 3; i++ ) {
             Star_Image_ary[i].gameObject.SetActive(_star > i);
             Star_Image_ary[i].gameObject.transform.localScale = Vector3.one * 0;

@@ -18,6 +18,7 @@ public class TStreamingAssets_Image : MonoBehaviour {
 	private SpriteRenderer	FSelf_SpriteRenderer = null;
 
 	private bool 	FIs_ReadOK = false;
+	private Texture2D	FTexture = null;
 
 	//========================================================================
 	// 변수 접근 Property
@@ -134,6 +135,13 @@ public class TStreamingAssets_Image : MonoBehaviour {
 		if (www.error == null)
 		{
 			Texture2D _texture = www.texture;
+			// The last file's texture and sprites go when the next file's take their place.
+			if ( FTexture != null ) {
+				if ( FSelf_Image != null ) DestroyImmediate( FSelf_Image.sprite );
+				if ( FSelf_SpriteRenderer != null ) DestroyImmediate( FSelf_SpriteRenderer.sprite );
+				DestroyImmediate( FTexture );
+			}
+			FTexture = _texture;
 			if ( FSelf_Image != null ) {
 				// The sprite covers the whole texture with a centered pivot. The Image and the
 				// SpriteRenderer each get their own Sprite object built from the same texture.

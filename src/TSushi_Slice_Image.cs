@@ -31,6 +31,8 @@ public class TSushi_Slice_Image : MonoBehaviour {
 		}
 	}
 	public void Show( int _type , Vector3 _vec , Vector3 _scale ){
+		// Active first: an animation on a hidden object does not play.
+		gameObject.SetActive(true);
 		// An out-of-range type keeps the previous sprites, but the animation still plays.
 		if( _type >= 0 && _type < Frame0_Sprite_ary.Length ){
 			Sushi_Slice_Image0.sprite = Frame0_Sprite_ary[_type] ;
@@ -48,7 +50,6 @@ public class TSushi_Slice_Image : MonoBehaviour {
 		transform.localScale = _scale ;
 		
 		FMove_Time1 = FMove_Time0 ;
-		gameObject.SetActive(true);
 	}
 	public void Hide(){
 		gameObject.SetActive(false) ;

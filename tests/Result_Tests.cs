@@ -27,7 +27,7 @@ public class Result_Tests
 			Assert.True(Game_Scene.Shown("Star1") && !Game_Scene.Shown("Star2"));
 			Assert.Equal("40<size=40>sec</size>", _scene.Text("Play_Time_Text"));
 			Assert.Equal("sound: Winner", _scene.Output.Last());
-			_scene.Until(() => _scene.Text("Rank_Image_Text") != "");
+			_scene.Until(() => _scene.Text("Rank_Image_Text").StartsWith("Total"));
 			Assert.Equal("Total : 1\nYour Rank : 1", _scene.Text("Rank_Image_Text"));
 			float _replied = Time.time;
 			_scene.Key(KeyCode.Escape);
@@ -140,7 +140,11 @@ public class Result_Tests
 			_sushi.Disp_Up();
 			Assert.True(!_sushi.IsDown() && _sushi.GetComponent<Image>().color == Color.white);
 
-			Get<TChef_Hints_Image>("Chef_Hints_Image").Show();
+			// Hidden, its usual state, until shown; its animation plays.
+			var _chef = Get<TChef_Hints_Image>("Chef_Hints_Image");
+			_chef.Hide();
+			_chef.Show();
+			Assert.Equal("animation: Chef_Hints_Image", _scene.Output.Last());
 			Host.Run_Seconds(2.95f);
 			Assert.True(Game_Scene.Shown("Chef_Hints_Image"));
 			Host.Run_Seconds(0.1f);

@@ -108,6 +108,9 @@ public class THelper_Tests
 			var _clip = Title_Scene.Clip("Ding");
 			Assert.Equal("Main Camera", THelper.PlaySound(_clip).name);
 			Assert.Equal("sound: Ding", _scene.Output.Last());
+			// The sound slider scales the sound once: at 0.05 it is still heard.
+			PlayerPrefs.SetFloat("Sound_Volume", 0.05f);
+			Assert.NotNull(THelper.PlaySound(_clip));
 			_scene.Output.Clear();
 			Assert.Null(THelper.PlaySound(_clip, 0.005f));
 			THelper.PlayMusic("Bgm/Title");

@@ -39,7 +39,13 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		public bool Play() { return true; }
+		// As in Unity, an animation on an inactive object does not play.
+		public bool Play()
+		{
+			if (!gameObject.activeInHierarchy) return false;
+			Host.Output("animation: " + name);
+			return true;
+		}
 	}
 
 	public class Texture : Object
