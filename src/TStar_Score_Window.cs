@@ -298,8 +298,7 @@ public class TStar_Score_Window : MonoBehaviour {
         Retry_Button.interactable = false;
         Next_Button.interactable = false;
 
-        // Cleared, then the waiting text, which stays until the server replies.
-        Rank_Image_Text.text = string.Empty;
+        // The waiting text stays until the server replies.
         Rank_Image_Text.text = TText_Datas.Instance.Get_Menu_Text(36);
         if (TLeaderBoard_Datas.Instance.Owner_LeaderBoard_User_Data != null)
         {
