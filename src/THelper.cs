@@ -140,8 +140,7 @@ public class THelper
 
 	//convet int to date in 1970
 	public static string Print_DateTime(int time){
-		DateTime dd = (DateTime)UnixTimeStampToDateTime(time);
-		return Print_DateTime (dd);
+		return Print_DateTime (UnixTimeStampToDateTime(time));
 		
 	}
 	public static string Print_DateTime( string _str) {
@@ -445,14 +444,14 @@ public class THelper
 	/// </summary>
 	[System.Diagnostics.DebuggerHidden]
 	[System.Diagnostics.DebuggerStepThrough]
-	public static bool GetActive(GameObject go){ return (bool)go && go.activeInHierarchy; }
+	public static bool GetActive(GameObject go){ return go && go.activeInHierarchy; }
 	
 	/// <summary>
 	/// 檢查目標物件是否可運作。
 	/// </summary>
 	[System.Diagnostics.DebuggerHidden]
 	[System.Diagnostics.DebuggerStepThrough]
-	public static bool GetActive(Behaviour mb){ return (bool)mb && mb.enabled && mb.gameObject.activeInHierarchy; }
+	public static bool GetActive(Behaviour mb){ return mb && mb.enabled && mb.gameObject.activeInHierarchy; }
 	
 	/// <summary>
 	/// 安全呼叫播放音效

@@ -84,7 +84,7 @@ public class TLevel_Page_Group : MonoBehaviour
 
         // Completion as a fraction of a full page of 1000 levels, e.g. 250 passed gives 0.25 and
         // "25%".
-        float _pass_level = (float)_data.Level_Pass_CC / 1000f;
+        float _pass_level = _data.Level_Pass_CC / 1000f;
 
         // Page p shows p*1000+1 up to p*1000+1000, capped at Total_CC - 1; e.g. page 2 with
         // Total_CC 2501 shows "2001 ~ 2500".

@@ -105,7 +105,7 @@ public class TLevels_Page_Window : MonoBehaviour, IEnhancedScrollerDelegate
         scroller.Delegate = this;
 
         //register this module for event processing
-        TEventArgs.OnEventArgs += new TEventArgs.OnEventArgsHandler(OnEventArgs);
+        TEventArgs.OnEventArgs += OnEventArgs;
     }
 
     /// <summary>
@@ -114,7 +114,7 @@ public class TLevels_Page_Window : MonoBehaviour, IEnhancedScrollerDelegate
     void OnDestroy()
     {
         //unregister this module for event processing
-        TEventArgs.OnEventArgs -= new TEventArgs.OnEventArgsHandler(OnEventArgs);
+        TEventArgs.OnEventArgs -= OnEventArgs;
     }
 
     void Update()

@@ -74,8 +74,8 @@ public class TStar_Score_Window : MonoBehaviour {
                 if (FInstance == null)
                 {
                     // Prefab을 통해서 읽는다.
-                    TStar_Score_Window _Prefab = (TStar_Score_Window)Resources.Load<TStar_Score_Window>("Window/Star_Score_Window");
-                    FInstance = Instantiate(_Prefab) as TStar_Score_Window;
+                    TStar_Score_Window _Prefab = Resources.Load<TStar_Score_Window>("Window/Star_Score_Window");
+                    FInstance = Instantiate(_Prefab);
                     FInstance.gameObject.transform.SetParent(_Obj.transform);
                     FInstance.gameObject.transform.localScale = Vector3.one;
                     // The name is set so that Off and later lookups by child name find this
@@ -182,9 +182,8 @@ public class TStar_Score_Window : MonoBehaviour {
             // The server reply replaces the star total, so the counting animation in Update aims
             // at the stored total rather than the local guess made in Show.
             FNew_Star = TLeaderBoard_Datas.Instance.Owner_LeaderBoard_User_Data.Star;
-            string _text = string.Format(TText_Datas.Instance.Get_Menu_Text(35), TLeaderBoard_Datas.Instance.Total_CC,
+            Rank_Image_Text.text = string.Format(TText_Datas.Instance.Get_Menu_Text(35), TLeaderBoard_Datas.Instance.Total_CC,
                 TLeaderBoard_Datas.Instance.Owner_LeaderBoard_User_Data.Idx + 1);     //"Total : {0}\nYour Rank : {1}"
-            Rank_Image_Text.text = _text;
             // The buttons stay locked until the rank reply arrives, then unlock 3 seconds later.
             // Show sets this to 0, so without the reply they stay disabled.
             FButton_Delay_Time = 3;

@@ -202,8 +202,6 @@ public class TTitle_Manger : MonoBehaviour {
 			FGameState = FNext_GameState;
 			FNext_GameState = TGameState.None;
 
-			Camera _cam = Camera.main;
-
 			// 초기화
 			switch ( FGameState ) {
 			case TGameState.Req_Login:
