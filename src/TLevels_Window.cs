@@ -109,7 +109,7 @@ public class TLevels_Window : MonoBehaviour
 			THelper.PlaySound(TPlay_Sushi_Window.Instance.Chef_Exultation_1_AudioClip);
 
 			TMessage_Window.Instance.Show (
-				TText_Datas.Instance.Get_Menu_Text (17),    //Exit
+				TText_Datas.Instance.Get_Menu_Text (TText_Datas.MENUTEXT.Exit),
 				TText_Datas.Instance.Get_Menu_Text (18),    //Leave the game?
 				delegate {  //yes
 					TFader_Image.Instance.FaderIn (0.5f, "ExitGame");

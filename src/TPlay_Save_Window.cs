@@ -87,8 +87,8 @@ public class TPlay_Save_Window : MonoBehaviour
 		FContinue_callback = _continue_callback;
 		FNew_callback = _new_callback;
 		Close_Button_Text.text = TText_Datas.Instance.Get_Menu_Text(4);	// Close
-		Continue_Button_Text.text = TText_Datas.Instance.Get_Menu_Text(14);	// Continue
-		New_Button_Text.text = TText_Datas.Instance.Get_Menu_Text(13);	// Play
+		Continue_Button_Text.text = TText_Datas.Instance.Get_Menu_Text(TText_Datas.MENUTEXT.OldLevelPlay);
+		New_Button_Text.text = TText_Datas.Instance.Get_Menu_Text(TText_Datas.MENUTEXT.LevelPlay);
 		gameObject.SetActive(true);
 	}
 

@@ -58,7 +58,7 @@ public class TPuzzlePng_Image : MonoBehaviour {
 		FDisplay_FX_Flag = true ;
 		// Starts edge-on at zero scale, so nothing shows until the delay ends.
 		transform.localRotation = Quaternion.Euler(90f,0f,0f) ;
-		transform.localScale = Vector3.one * 0f ;
+		transform.localScale = Vector3.zero ;
 		gameObject.SetActive(true);
 	}
 	public void Hide(){

@@ -317,7 +317,7 @@ public class TStar_Score_Window : MonoBehaviour {
         Old_Stars_Text.text = FOld_Stars.ToString();
         for ( int i = 0; i < 3; i++ ) {
             Star_Image_ary[i].gameObject.SetActive(_star > i);
-            Star_Image_ary[i].gameObject.transform.localScale = Vector3.one * 0;
+            Star_Image_ary[i].gameObject.transform.localScale = Vector3.zero;
             // The delays stagger the stars: star0 at 0.25 s, star1 at 0.75 s, star2 at 1.25 s,
             // each then growing for 0.5 s.
             Star_Delay_Time_ary[i] = (i * 0.5f) + 0.25f;

@@ -74,7 +74,7 @@ public class TTitle_Manger : MonoBehaviour {
     // Use this for initialization
     void Start() {
 		if (Advertisement.isSupported && !Advertisement.isInitialized) {
-			Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID", false);
+			Advertisement.Initialize(THelper.Unity_Ads_AppID, THelper.Unity_Ads_TestMode);
 		}
 		THelper.Init_Admob_InterstitialAd();
 
