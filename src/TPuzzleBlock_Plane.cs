@@ -11,7 +11,7 @@ public class TPuzzleBlock_Plane : MonoBehaviour {
 	}
 
 	[ContextMenu("拼圖排序")]
-	void DoSomething()
+	void Sort_Puzzle()
 	{
 		TPuzzleBlock_Image m_Puzzle;
 		int _x,_y;

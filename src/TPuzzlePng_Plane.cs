@@ -12,7 +12,7 @@ public class TPuzzlePng_Plane : MonoBehaviour {
 	}
 
 	[ContextMenu("拼圖排序")]
-	void DoSomething()
+	void Sort_Puzzle()
 	{
 		TPuzzlePng_Image m_Puzzle;
 		int _x,_y;

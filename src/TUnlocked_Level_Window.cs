@@ -84,15 +84,15 @@ public class TUnlocked_Level_Window : MonoBehaviour {
   }
 
   public void Show(Action _ok_callback = null, Action _cancel_callback = null) {
-    var Data_Node_RefRectTransform = gameObject.GetComponent<RectTransform>();
-    Data_Node_RefRectTransform.anchorMax = new Vector2(1, 1);
-    Data_Node_RefRectTransform.anchorMin = new Vector2(0, 0);
+    var _rectTransform = gameObject.GetComponent<RectTransform>();
+    _rectTransform.anchorMax = new Vector2(1, 1);
+    _rectTransform.anchorMin = new Vector2(0, 0);
     // Stretches over the parent but stops AD_Height short of the top, leaving room for the ad
     // banner.
-    Data_Node_RefRectTransform.offsetMax = new Vector2(0, -THelper.AD_Height);
-    Data_Node_RefRectTransform.offsetMin = new Vector2(0, 0);
+    _rectTransform.offsetMax = new Vector2(0, -THelper.AD_Height);
+    _rectTransform.offsetMin = new Vector2(0, 0);
     // Drawn above the other children of the same parent.
-    Data_Node_RefRectTransform.SetAsLastSibling();
+    _rectTransform.SetAsLastSibling();
 
     // Each Show replaces both callbacks; a null callback leaves its button only hiding the window.
     FCancel_callback = _cancel_callback;
